@@ -172,7 +172,7 @@ namespace UnityEngine {
 	/// MonoBehaviour, and resumes the coroutines whose wait is over.
 	/// </summary>
 	public static class Frames {
-		public const float frameTime = 1f / 30f;
+		private const float frameTime = 1f / 30f;
 		internal static List<GameObject> objects = new List<GameObject>();
 		internal static List<Coroutine> coroutines = new List<Coroutine>();
 
