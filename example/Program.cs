@@ -56,8 +56,8 @@ foreach (IDictionary entry in Scenes.exercises()) {
 }
 
 Console.WriteLine("== Worksheet list ==");
-IDictionary[] sheets = Scenes.exercises().Where(e => e["tipo"].Equals("10")).ToArray();
 Scenes.enter(data, age, language, unit);
+IDictionary[] sheets = Scenes.exercises().Where(e => e["tipo"].Equals("10")).ToArray();
 Scenes.storeScore("ABC", "ABCF1", 2);
 CancionesControllerScript list = Scenes.worksheetList();
 Frames.Run();

@@ -40,7 +40,6 @@ public class BookViewerTests {
 	[Fact]
 	public void touched_shows_the_page_of_the_unit() {
 		UpperBarScript bar = start(3);
-		bar.goToIndex();
 		bar.parent.goToIndex();
 		bar.touched(bar.minis[2].gameObject);
 		Assert.Equal(4, bar.parent.viewer.CurrentPageIndex);
