@@ -3,12 +3,16 @@ using System.IO;
 using UnityEngine;
 
 public class Utilities {
+	private static IDictionary languages;
+
 	/// <summary>
-	/// The text of the key in the active user's language, from StreamingAssets/localization.json.
+	/// The text of the key in the active user's language, from StreamingAssets/localization.json, read once.
 	/// </summary>
 	public static string getLocalizedMessage (string key) {
-		string path = Path.Combine (Application.streamingAssetsPath, "localization.json");
-		var languages = (IDictionary) MiniJSON.Json.Deserialize (File.ReadAllText (path));
+		if (languages == null) {
+			string path = Path.Combine (Application.streamingAssetsPath, "localization.json");
+			languages = (IDictionary) MiniJSON.Json.Deserialize (File.ReadAllText (path));
+		}
 		return (string) ((IDictionary) languages [GameState.Instance.ActiveUserLanguaje]) [key];
 	}
 }
