@@ -21,11 +21,8 @@ bar.touched(bar.minis[unit].gameObject);
 Console.WriteLine("tap on unit " + unit + ": page " + bar.parent.viewer.CurrentPageIndex);
 bar.touchedIndex(bar.minis[15].gameObject);
 Console.WriteLine("tap on the index: index shown " + bar.parent.indexView.gameObject.activeSelf);
-foreach (Transform child in Enumerable.Range(0, bar.parent.indexView.transform.childCount).Select(bar.parent.indexView.transform.GetChild)) {
-	var thumbnail = child.GetComponent<IndexPlaceholderScript>();
-	if (thumbnail != null && child.gameObject.activeSelf) {
-		Console.WriteLine("  thumbnail pages " + thumbnail.texto.text + (thumbnail.GetComponent<UnityEngine.UI.RawImage>().color.a > 0 ? " (highlighted)" : ""));
-	}
+foreach (IndexPlaceholderScript thumbnail in Scenes.thumbnails(bar)) {
+	Console.WriteLine("  thumbnail pages " + thumbnail.texto.text + (thumbnail.GetComponent<UnityEngine.UI.RawImage>().color.a > 0 ? " (highlighted)" : ""));
 }
 bar.goToIndex();
 Console.WriteLine("goToIndex: page " + bar.parent.viewer.CurrentPageIndex);
@@ -64,8 +61,7 @@ Frames.Run();
 void printList() {
 	for (int i = 0; i < sheets.Length; i++) {
 		var sheet = list.parentLayout.transform.GetChild(i).GetComponent<CancipnPlaceholderScript>();
-		int stars = new[] { sheet.estrella1, sheet.estrella2, sheet.estrella3 }.Count(s => s.activeSelf);
-		Console.WriteLine("  " + sheets[i]["ficha"] + ": " + stars + " stars, colour " + sheet.GetComponent<UnityEngine.UI.Image>().color);
+		Console.WriteLine("  " + sheets[i]["ficha"] + ": " + Scenes.stars(sheet) + " stars, colour " + sheet.GetComponent<UnityEngine.UI.Image>().color);
 	}
 }
 Console.WriteLine(list.titleTxt.text + ":");

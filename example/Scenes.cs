@@ -15,7 +15,7 @@ using UnityEngine.UI;
 using UnityEngine.Video;
 
 public static class Scenes {
-	public static readonly string[] notes = { "si", "la", "sol", "do", "mi", "fa", "re", "do2" };
+	private static readonly string[] notes = { "si", "la", "sol", "do", "mi", "fa", "re", "do2" };
 
 	/// <summary>
 	/// Leaves the last screen and sets persistent data and the user as the age selector does.
@@ -66,6 +66,15 @@ public static class Scenes {
 	}
 
 	/// <summary>
+	/// The thumbnails that the book's index shows, in order.
+	/// </summary>
+	public static List<IndexPlaceholderScript> thumbnails(UpperBarScript bar) {
+		Transform index = bar.parent.indexView.transform;
+		return Enumerable.Range(0, index.childCount).Select(index.GetChild).Where(t => t.gameObject.activeSelf)
+			.Select(t => t.GetComponent<IndexPlaceholderScript>()).Where(t => t != null).ToList();
+	}
+
+	/// <summary>
 	/// One activity of a book page, showing the entry of ejercicios.json that it was given.
 	/// </summary>
 	public static CancipnPaginasPlaceholderScript bookPageItem(IDictionary data) {
@@ -106,6 +115,13 @@ public static class Scenes {
 		list.m_ThumbnailItemPrefab = item;
 		wire(list);
 		return list;
+	}
+
+	/// <summary>
+	/// The stars that a worksheet of the list shows.
+	/// </summary>
+	public static int stars(CancipnPlaceholderScript sheet) {
+		return new[] { sheet.estrella1, sheet.estrella2, sheet.estrella3 }.Count(s => s.activeSelf);
 	}
 
 	/// <summary>

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -11,12 +10,6 @@ public class BookViewerTests {
 		UpperBarScript bar = Scenes.bookViewer();
 		Frames.Run(1);
 		return bar;
-	}
-
-	static List<IndexPlaceholderScript> thumbnails(UpperBarScript bar) {
-		Transform index = bar.parent.indexView.transform;
-		return Enumerable.Range(0, index.childCount).Select(i => index.GetChild(i)).Where(t => t.gameObject.activeSelf)
-			.Select(t => t.GetComponent<IndexPlaceholderScript>()).Where(t => t != null).ToList();
 	}
 
 	[Fact]
@@ -56,9 +49,9 @@ public class BookViewerTests {
 		bar.touchedIndex(bar.minis[15].gameObject);
 		Assert.True(bar.parent.indexView.gameObject.activeSelf);
 		Assert.Equal(-1, GameState.Instance.ActiveUserUnit);
-		Assert.Equal(new[] { 0f, 1f, 0f }, thumbnails(bar).Select(t => t.GetComponent<RawImage>().color.a));
-		Assert.Equal(IndexesScript.getPenstanyaColor(), thumbnails(bar)[1].GetComponent<RawImage>().color);
-		Assert.Equal(new Color(0, 0, 0, 1), thumbnails(bar)[0].texto.color);
+		Assert.Equal(new[] { 0f, 1f, 0f }, Scenes.thumbnails(bar).Select(t => t.GetComponent<RawImage>().color.a));
+		Assert.Equal(IndexesScript.getPenstanyaColor(), Scenes.thumbnails(bar)[1].GetComponent<RawImage>().color);
+		Assert.Equal(new Color(0, 0, 0, 1), Scenes.thumbnails(bar)[0].texto.color);
 		bar.goToIndex();
 		Assert.Equal(4, bar.parent.viewer.CurrentPageIndex);
 	}
@@ -66,12 +59,12 @@ public class BookViewerTests {
 	[Fact]
 	public void paintIndex_makes_one_thumbnail_per_pair_of_pages_once() {
 		UpperBarScript bar = start(3);
-		Assert.Equal(new[] { 0, 2, 4 }, thumbnails(bar).Select(t => t.pageInit));
-		Assert.Equal("5 - 6", thumbnails(bar)[2].texto.text);
-		Assert.Equal(420, thumbnails(bar)[2].miniatura.texture.width);
+		Assert.Equal(new[] { 0, 2, 4 }, Scenes.thumbnails(bar).Select(t => t.pageInit));
+		Assert.Equal("5 - 6", Scenes.thumbnails(bar)[2].texto.text);
+		Assert.Equal(420, Scenes.thumbnails(bar)[2].miniatura.texture.width);
 		bar.parent.StartCoroutine(bar.parent.indexView.paintIndex(bar.parent.viewer.Document));
 		Frames.Run(1);
-		Assert.Equal(3, thumbnails(bar).Count);
+		Assert.Equal(3, Scenes.thumbnails(bar).Count);
 	}
 
 	[Fact]

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -27,7 +26,7 @@ public class WorksheetListTests {
 	}
 
 	static void assertStars(int stars, Color color, CancipnPlaceholderScript sheet) {
-		Assert.Equal(stars, new[] { sheet.estrella1, sheet.estrella2, sheet.estrella3 }.Count(s => s.activeSelf));
+		Assert.Equal(stars, Scenes.stars(sheet));
 		Assert.Equal(color, sheet.GetComponent<Image>().color);
 	}
 
