@@ -171,8 +171,8 @@ public class CancipnPaginasPlaceholderScript : MonoBehaviour {
 		yield return new WaitForSeconds (0.1f);
 
 		// The chain is tested in order, so the first test for a type decides; "Arrastre" with
-		// HasOrder is caught by the first branch and never reaches the ordered scene.
-		if (notebook.Type.Equals ("Arrastre")) {
+		// HasOrder passes the first branch and reaches the ordered scene.
+		if (notebook.Type.Equals ("Arrastre") && !notebook.HasOrder) {
 			StartCoroutine (loadCardFromFadeScene ("Arrastre"));
 		} else if (notebook.Type.Equals ("Texto")) {
 			StartCoroutine (loadCardFromFadeScene ("Texto"));

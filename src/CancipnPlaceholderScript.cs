@@ -155,9 +155,9 @@ public class CancipnPlaceholderScript : MonoBehaviour {
 	{
 		yield return new WaitForSeconds (0.1f);
 
-		// The first matching branch decides, so the later "Arrastre" branch that checks HasOrder
-		// is never reached.
-		if (notebook.Type.Equals ("Arrastre")) {
+		// The first matching branch decides; an "Arrastre" card with HasOrder passes the first
+		// branch and reaches the later one that loads the ordered scene.
+		if (notebook.Type.Equals ("Arrastre") && !notebook.HasOrder) {
 			StartCoroutine (loadCardFromFadeScene ("Arrastre"));
 		} else if (notebook.Type.Equals ("Texto")) {
 			StartCoroutine (loadCardFromFadeScene ("Texto"));

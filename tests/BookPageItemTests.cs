@@ -52,14 +52,16 @@ public class BookPageItemTests {
 		Assert.Equal("file://" + Application.streamingAssetsPath + "/docs/partitura%201.pdf", Application.openedURL);
 	}
 
-	[Fact]
-	public void clickSong_on_tipo_10_opens_the_worksheet_of_the_ficha() {
+	[Theory]
+	[InlineData("ABCF2", "Memory")]
+	[InlineData("ABCF3", "SeleccionArrastreOrdenadoInternacional")]
+	public void clickSong_on_tipo_10_opens_the_worksheet_of_the_ficha(string ficha, string scene) {
 		Scenes.enter(WorksheetListTests.data, 3, "es", 2);
 		GameState.Instance.FromPopUp = false;
-		tap("10", "ABCF2");
+		tap("10", ficha);
 		Assert.Equal("ABC", GameState.Instance.CurrentNotebookCode);
-		Assert.Equal("ABCF2", GameState.Instance.CurrenCard.FolderName);
-		Assert.Equal(new[] { "Memory" }, SceneManager.loadedScenes);
+		Assert.Equal(ficha, GameState.Instance.CurrenCard.FolderName);
+		Assert.Equal(new[] { scene }, SceneManager.loadedScenes);
 		Assert.False(GameState.Instance.FromPopUp);
 	}
 }

@@ -34,11 +34,11 @@ public class WorksheetListTests {
 	public void Start_lists_the_worksheets_with_their_scores_and_the_closing_element_last() {
 		CancionesControllerScript list = start(3, 2);
 		Assert.Equal("Actividades interactivas", list.titleTxt.text);
-		Assert.Equal(3, list.parentLayout.transform.childCount);
+		Assert.Equal(4, list.parentLayout.transform.childCount);
 		assertStars(2, blue, item(list, 0));
 		Assert.Equal(4, item(list, 0).mini.sprite.texture.width);
 		assertStars(0, orange, item(list, 1));
-		Assert.Null(item(list, 2));
+		Assert.Null(item(list, 3));
 	}
 
 	[Fact]
@@ -63,16 +63,18 @@ public class WorksheetListTests {
 		Assert.DoesNotContain("ActividadesInteractivasScene", SceneManager.loadedScenes);
 	}
 
-	[Fact]
-	public void clickSong_opens_the_scene_of_the_card_type_from_the_list() {
-		item(start(3, 0), 0).clickSong();
+	[Theory]
+	[InlineData(0, "ABCF1", "Arrastre")]
+	[InlineData(2, "ABCF3", "SeleccionArrastreOrdenadoInternacional")]
+	public void clickSong_opens_the_scene_of_the_card_type_from_the_list(int index, string ficha, string scene) {
+		item(start(3, 0), index).clickSong();
 		Assert.Equal("ABC", GameState.Instance.CurrentNotebookCode);
-		Assert.Equal("ABCF1", GameState.Instance.CurrentSheetCode);
+		Assert.Equal(ficha, GameState.Instance.CurrentSheetCode);
 		Assert.Equal(Path.Combine(data, "ABC"), GameState.Instance.CurrentNotebookFolder);
-		Assert.Equal("ABCF1", GameState.Instance.CurrenCard.FolderName);
+		Assert.Equal(ficha, GameState.Instance.CurrenCard.FolderName);
 		Assert.False(GameState.Instance.FromPopUp);
 		Frames.Run(0.2f);
-		Assert.Equal(new[] { "Arrastre" }, SceneManager.loadedScenes);
+		Assert.Equal(new[] { scene }, SceneManager.loadedScenes);
 		Assert.True(GameState.Instance.FromPopUp);
 	}
 }
