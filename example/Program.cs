@@ -73,7 +73,7 @@ list.goBack();
 Console.WriteLine("back: scenes " + string.Join(", ", SceneManager.loadedScenes));
 list.parentLayout.transform.GetChild(0).GetComponent<CancipnPlaceholderScript>().clickSong();
 Frames.Run(0.2f);
-Console.WriteLine("open " + GameState.Instance.CurrentSheetCode + " (" + GameState.Instance.CurrenCard.Type + "): scenes " + string.Join(", ", SceneManager.loadedScenes));
+Console.WriteLine("open " + GameState.Instance.CurrentSheetCode + " (" + GameState.Instance.CurrentCard.Type + "): scenes " + string.Join(", ", SceneManager.loadedScenes));
 
 Console.WriteLine("== Note game ==");
 Scenes.enter(data, age, language, unit);

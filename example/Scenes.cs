@@ -25,7 +25,7 @@ public static class Scenes {
 		SceneManager.loadedScenes.Clear();
 		Application.persistentDataPath = Path.GetFullPath(dataFolder);
 		GameState.Instance.ActiveUserAge = age;
-		GameState.Instance.ActiveUserLanguaje = language;
+		GameState.Instance.ActiveUserLanguage = language;
 		GameState.Instance.ActiveUserUnit = unit;
 		GameState.Instance.CurrentPageBookSelected = 0;
 		Resources.register("Prefabs/VideoKaraoke", videoPrefab<VideoKaraokeScript>("VideoKaraoke"));
@@ -95,7 +95,7 @@ public static class Scenes {
 	/// The entries of ejercicios.json of the active age and language.
 	/// </summary>
 	public static List<IDictionary> exercises() {
-		string path = Path.Combine(Application.persistentDataPath, GameState.Instance.ActiveUserAge + "_" + GameState.Instance.ActiveUserLanguaje, "ejercicios.json");
+		string path = Path.Combine(Application.persistentDataPath, GameState.Instance.ActiveUserAge + "_" + GameState.Instance.ActiveUserLanguage, "ejercicios.json");
 		var json = (IDictionary)MiniJSON.Json.Deserialize(File.ReadAllText(path));
 		return ((IDictionary)json["canciones"]).Values.Cast<IDictionary>().ToList();
 	}

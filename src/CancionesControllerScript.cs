@@ -24,7 +24,7 @@ public class CancionesControllerScript : MonoBehaviour {
         DBManager db = new DBManager();
         // The file lives under a folder named "<age>_<language>" in persistent data, for example
         // "3_es/ejercicios.json".
-        string filePath = System.IO.Path.Combine(Application.persistentDataPath, GameState.Instance.ActiveUserAge + "_" + GameState.Instance.ActiveUserLanguaje + "/ejercicios.json");
+        string filePath = System.IO.Path.Combine(Application.persistentDataPath, GameState.Instance.ActiveUserAge + "_" + GameState.Instance.ActiveUserLanguage + "/ejercicios.json");
 		if (System.IO.File.Exists(filePath))
 		{
 			string dataAsJson = System.IO.File.ReadAllText(filePath);
@@ -80,7 +80,7 @@ public class CancionesControllerScript : MonoBehaviour {
     {
 		Debug.Log ("Borrar progreso");
         DBManager db = new DBManager();
-		db.deleteREcordsUser ();
+		db.deleteRecordsUser ();
 
         foreach (GameObject gm in miniaturas)
         {

@@ -152,7 +152,7 @@ public class CancipnPaginasPlaceholderScript : MonoBehaviour {
                     }
                 }
 
-                GameState.Instance.CurrenCard = notebook;
+                GameState.Instance.CurrentCard = notebook;
 
                 StartCoroutine(loadCard());
             

@@ -146,7 +146,7 @@ public class CancipnPlaceholderScript : MonoBehaviour {
 			}	
 		}
 
-		GameState.Instance.CurrenCard = notebook;
+		GameState.Instance.CurrentCard = notebook;
 
 		StartCoroutine(loadCard());
 	}

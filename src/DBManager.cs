@@ -31,7 +31,7 @@ public class DBManager {
 		}
 	}
 
-	public void deleteREcordsUser () {
+	public void deleteRecordsUser () {
 		execute ("DELETE FROM scores");
 	}
 

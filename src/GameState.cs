@@ -18,7 +18,7 @@ public class GameState {
 	public bool FromPopUp { get; set; }
 	// 1-based age level of the active user.
 	public int ActiveUserAge { get; set; }
-	public string ActiveUserLanguaje { get; set; }
+	public string ActiveUserLanguage { get; set; }
 	public int ActiveUserUnit { get; set; }
 	public int CurrentPageBookSelected { get; set; }
 	// Data of the book page item that an additive scene shows.
@@ -26,5 +26,5 @@ public class GameState {
 	public string CurrentNotebookCode { get; set; }
 	public string CurrentSheetCode { get; set; }
 	public string CurrentNotebookFolder { get; set; }
-	public Card CurrenCard { get; set; }
+	public Card CurrentCard { get; set; }
 }

@@ -8,7 +8,7 @@ public class IndexesScript {
 	/// The first page of the unit, from indice.json of the age and language, for example "3_es/indice.json".
 	/// </summary>
 	public int getPageForUnit (int unit) {
-		string path = Path.Combine (Application.persistentDataPath, GameState.Instance.ActiveUserAge + "_" + GameState.Instance.ActiveUserLanguaje + "/indice.json");
+		string path = Path.Combine (Application.persistentDataPath, GameState.Instance.ActiveUserAge + "_" + GameState.Instance.ActiveUserLanguage + "/indice.json");
 		var pages = (IDictionary) MiniJSON.Json.Deserialize (File.ReadAllText (path));
 		return Convert.ToInt32 (pages [unit.ToString ()]);
 	}
@@ -16,7 +16,7 @@ public class IndexesScript {
 	/// <summary>
 	/// The tab colour of the active age, the one the book index highlights with; white for other ages.
 	/// </summary>
-	public static Color getPenstanyaColor () {
+	public static Color getPestanyaColor () {
 		switch (GameState.Instance.ActiveUserAge) {
 		case 1:
 			return new Color (0f / 255f, 176f / 255f, 163f / 255f, 1);

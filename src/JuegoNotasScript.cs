@@ -57,7 +57,7 @@ public class JuegoNotasScript : MonoBehaviour {
 		// Unit decides which notes are available; read once, so changing the unit needs the scene
 		// reloaded.
 		localUnit = GameState.Instance.ActiveUserUnit;
-		pestanyaImg.color = IndexesScript.getPenstanyaColor ();
+		pestanyaImg.color = IndexesScript.getPestanyaColor ();
 		medioTxt.text = Utilities.getLocalizedMessage ("medioTxt");
 		facilTxt.text= Utilities.getLocalizedMessage ("facilTxt");
 		dificilTxt.text= Utilities.getLocalizedMessage ("dificilTxt");
@@ -84,7 +84,7 @@ public class JuegoNotasScript : MonoBehaviour {
 		switch (localUnit) {
 		case 0:
 		case 1:
-			if (GameState.Instance.ActiveUserLanguaje.Contains ("EN")) {
+			if (GameState.Instance.ActiveUserLanguage.Contains ("EN")) {
 				titulo.text = Utilities.getLocalizedMessage ("unitatTxt") + " 1: B";
 			} else {
 				titulo.text = Utilities.getLocalizedMessage ("unitatTxt") + " 1: si";
@@ -95,7 +95,7 @@ public class JuegoNotasScript : MonoBehaviour {
 			arrastrableContainer.transform.localPosition = new Vector3 (arrastrableContainer.transform.localPosition.x + 97, arrastrableContainer.transform.localPosition.y, 0);
 			break;
 		case 2:
-			if (GameState.Instance.ActiveUserLanguaje.Contains ("EN")) {
+			if (GameState.Instance.ActiveUserLanguage.Contains ("EN")) {
 				titulo.text = Utilities.getLocalizedMessage ("unitatTxt") + " 2: A";
 			} else {
 				titulo.text = Utilities.getLocalizedMessage ("unitatTxt") + " 2: si, la, sol, do, mi, fa";
@@ -109,7 +109,7 @@ public class JuegoNotasScript : MonoBehaviour {
 			arrastrableContainer.transform.localPosition = new Vector3 (arrastrableContainer.transform.localPosition.x + 97 + 105, arrastrableContainer.transform.localPosition.y, 0);
 			break;
 		case 3:
-			if (GameState.Instance.ActiveUserLanguaje.Contains ("EN")) {
+			if (GameState.Instance.ActiveUserLanguage.Contains ("EN")) {
 				titulo.text = Utilities.getLocalizedMessage ("unitatTxt") + " 3: G";
 			} else {
 				titulo.text = Utilities.getLocalizedMessage ("unitatTxt") + " 3: si, la, sol, do, mi, fa, re";
@@ -134,7 +134,7 @@ public class JuegoNotasScript : MonoBehaviour {
 		case 12:
 		case 13:
 		case 14:
-			if (GameState.Instance.ActiveUserLanguaje.Contains ("EN")) {
+			if (GameState.Instance.ActiveUserLanguage.Contains ("EN")) {
 				titulo.text = Utilities.getLocalizedMessage ("unitatTxt") + " " + localUnit + ": C";
 			} else {
 				titulo.text = Utilities.getLocalizedMessage ("unitatTxt") + " " + localUnit + ": si, la, sol, do, mi, fa, re, do'";

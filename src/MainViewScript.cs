@@ -11,7 +11,7 @@ public class MainViewScript : MonoBehaviour {
 	public IndexViewScript indexView;
 
 	void Start () {
-		string path = Path.Combine (Application.persistentDataPath, GameState.Instance.ActiveUserAge + "_" + GameState.Instance.ActiveUserLanguaje + "/libro.pdf");
+		string path = Path.Combine (Application.persistentDataPath, GameState.Instance.ActiveUserAge + "_" + GameState.Instance.ActiveUserLanguage + "/libro.pdf");
 		viewer.Document = new PDFDocument (path);
 		viewer.GoToPage (GameState.Instance.CurrentPageBookSelected);
 		StartCoroutine (indexView.paintIndex (viewer.Document));

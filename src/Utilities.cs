@@ -13,6 +13,6 @@ public class Utilities {
 			string path = Path.Combine (Application.streamingAssetsPath, "localization.json");
 			languages = (IDictionary) MiniJSON.Json.Deserialize (File.ReadAllText (path));
 		}
-		return (string) ((IDictionary) languages [GameState.Instance.ActiveUserLanguaje]) [key];
+		return (string) ((IDictionary) languages [GameState.Instance.ActiveUserLanguage]) [key];
 	}
 }

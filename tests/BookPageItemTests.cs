@@ -60,7 +60,7 @@ public class BookPageItemTests {
 		GameState.Instance.FromPopUp = false;
 		tap("10", ficha);
 		Assert.Equal("ABC", GameState.Instance.CurrentNotebookCode);
-		Assert.Equal(ficha, GameState.Instance.CurrenCard.FolderName);
+		Assert.Equal(ficha, GameState.Instance.CurrentCard.FolderName);
 		Assert.Equal(new[] { scene }, SceneManager.loadedScenes);
 		Assert.False(GameState.Instance.FromPopUp);
 	}

@@ -50,7 +50,7 @@ public class BookViewerTests {
 		Assert.True(bar.parent.indexView.gameObject.activeSelf);
 		Assert.Equal(-1, GameState.Instance.ActiveUserUnit);
 		Assert.Equal(new[] { 0f, 1f, 0f }, Scenes.thumbnails(bar).Select(t => t.GetComponent<RawImage>().color.a));
-		Assert.Equal(IndexesScript.getPenstanyaColor(), Scenes.thumbnails(bar)[1].GetComponent<RawImage>().color);
+		Assert.Equal(IndexesScript.getPestanyaColor(), Scenes.thumbnails(bar)[1].GetComponent<RawImage>().color);
 		Assert.Equal(new Color(0, 0, 0, 1), Scenes.thumbnails(bar)[0].texto.color);
 		bar.goToIndex();
 		Assert.Equal(4, bar.parent.viewer.CurrentPageIndex);

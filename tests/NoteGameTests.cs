@@ -25,7 +25,7 @@ public class NoteGameTests {
 		Assert.Equal("Unidad 2: si, la, sol, do, mi, fa", game.titulo.text);
 		Assert.Equal(new[] { "si", "la", "sol", "do", "mi", "fa" }, game.notas);
 		Assert.Equal("Medio", game.medioTxt.text);
-		Assert.Equal(IndexesScript.getPenstanyaColor(), game.pestanyaImg.color);
+		Assert.Equal(IndexesScript.getPestanyaColor(), game.pestanyaImg.color);
 		game = start("EN", 5);
 		Assert.Equal("Unit 5: C", game.titulo.text);
 		Assert.Equal(8, game.notas.Count);

@@ -14,7 +14,7 @@ public class WorksheetListTests {
 
 	static CancionesControllerScript start(int age, int starsOfFirst) {
 		Scenes.enter(data, age, "es", 2);
-		new DBManager().deleteREcordsUser();
+		new DBManager().deleteRecordsUser();
 		Scenes.storeScore("ABC", "ABCF1", starsOfFirst);
 		CancionesControllerScript list = Scenes.worksheetList();
 		Frames.Run();
@@ -71,7 +71,7 @@ public class WorksheetListTests {
 		Assert.Equal("ABC", GameState.Instance.CurrentNotebookCode);
 		Assert.Equal(ficha, GameState.Instance.CurrentSheetCode);
 		Assert.Equal(Path.Combine(data, "ABC"), GameState.Instance.CurrentNotebookFolder);
-		Assert.Equal(ficha, GameState.Instance.CurrenCard.FolderName);
+		Assert.Equal(ficha, GameState.Instance.CurrentCard.FolderName);
 		Assert.False(GameState.Instance.FromPopUp);
 		Frames.Run(0.2f);
 		Assert.Equal(new[] { scene }, SceneManager.loadedScenes);
