@@ -95,15 +95,15 @@ public class CancipnPaginasPlaceholderScript : MonoBehaviour {
 		case 3:
 		case 11:
 			// Karaoke
-			GameObject gmrKk = Instantiate (Resources.Load ("Prefabs/VideoKaraoke", typeof(GameObject))) as GameObject;
-			gmrKk.SetActive (true);
-			StartCoroutine (gmrKk.GetComponent<VideoKaraokeScript> ().loadData (gameData));
+			GameObject karaoke = Instantiate (Resources.Load ("Prefabs/VideoKaraoke", typeof(GameObject))) as GameObject;
+			karaoke.SetActive (true);
+			StartCoroutine (karaoke.GetComponent<VideoKaraokeScript> ().loadData (gameData));
 			break;
         case 22:
         case 33:
-            GameObject gmrKk2 = Instantiate(Resources.Load("Prefabs/Videopentagrama", typeof(GameObject))) as GameObject;
-            gmrKk2.SetActive(true);
-            StartCoroutine(gmrKk2.GetComponent<VideoPentagramaScript>().loadData(gameData));
+            GameObject videoPentagrama = Instantiate(Resources.Load("Prefabs/Videopentagrama", typeof(GameObject))) as GameObject;
+            videoPentagrama.SetActive(true);
+            StartCoroutine(videoPentagrama.GetComponent<VideoPentagramaScript>().loadData(gameData));
 
             break;
 
@@ -127,10 +127,10 @@ public class CancipnPaginasPlaceholderScript : MonoBehaviour {
 			Application.OpenURL(("file://" + Application.streamingAssetsPath +(string) gameData["subTitulo"]).Replace(" ","%20"));
                 break;
 		case 9:
-			GameObject gmrKk1 = Instantiate (Resources.Load ("Prefabs/VideoPentagramaMultiple", typeof(GameObject))) as GameObject;
-			gmrKk1.SetActive (true);
+			GameObject videoPentagramaMultiple = Instantiate (Resources.Load ("Prefabs/VideoPentagramaMultiple", typeof(GameObject))) as GameObject;
+			videoPentagramaMultiple.SetActive (true);
 			// Tipo 9 uses its own prefab but runs it through VideoKaraokeScript.
-			StartCoroutine (gmrKk1.GetComponent<VideoKaraokeScript> ().loadData (gameData));
+			StartCoroutine (videoPentagramaMultiple.GetComponent<VideoKaraokeScript> ().loadData (gameData));
 			break;
 
 		case 10:

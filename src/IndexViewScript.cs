@@ -25,7 +25,7 @@ public class IndexViewScript : MonoBehaviour
     }
 
     public IEnumerator paintIndex(
-        PDFDocument m_Document
+        PDFDocument document
     )
     {
         // Only the first call builds thumbnails; later calls return at once, so a second document
@@ -36,7 +36,7 @@ public class IndexViewScript : MonoBehaviour
         }
         m_ThumbnailList = new List<IndexPlaceholderScript>();
         initialized = true;
-        int count = m_Document.GetPageCount();
+        int count = document.GetPageCount();
         int currentPage = GameState.Instance.CurrentPageBookSelected;        
         // The prefab stays hidden as a template; each clone is activated individually.
         m_ThumbnailItemPrefab.gameObject.SetActive(false);
@@ -50,7 +50,7 @@ public class IndexViewScript : MonoBehaviour
             ph.transform.SetParent(m_ThumbnailItemPrefab.transform.parent, false);
             ph.gameObject.SetActive(true);
 
-            StartCoroutine(ph.updateWithPdfDocument(m_Document, i));
+            StartCoroutine(ph.updateWithPdfDocument(document, i));
             // Spaces out thumbnail rendering; an item joins the list only after this wait, so
             // updateAgain can miss the newest items.
             yield return new WaitForSeconds(0.15f);
