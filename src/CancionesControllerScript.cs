@@ -44,11 +44,10 @@ public class CancionesControllerScript : MonoBehaviour {
 
 			for (int i = 0;  i < listaCanciones.Count ; i ++)
 			{
-                CancipnPlaceholderScript newItem = null;
                 System.Collections.IDictionary data = listaCanciones[i];
                 if (data["tipo"].Equals("10"))
                 {
-                    newItem = Instantiate(m_ThumbnailItemPrefab.gameObject).GetComponent<CancipnPlaceholderScript>();
+                    CancipnPlaceholderScript newItem = Instantiate(m_ThumbnailItemPrefab.gameObject).GetComponent<CancipnPlaceholderScript>();
                     newItem.transform.SetParent(parentLayout.transform, false);
                     newItem.gameObject.SetActive(true);
                     // The notebook code is the part of "ficha" before its first 'F'; for "ABCF12"

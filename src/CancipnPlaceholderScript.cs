@@ -119,8 +119,7 @@ public class CancipnPlaceholderScript : MonoBehaviour {
 			texture.LoadImage(bytes);
 
 			// Uses the full decoded texture with a centered pivot.
-			Sprite sprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f));
-			return sprite;
+			return Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f));
 		}
 		Debug.Log("Falllo no existe la imagen");
 		return null;

@@ -43,8 +43,7 @@ public class IndexViewScript : MonoBehaviour
         // Steps by two, so a 5-page document yields thumbnails for pages 0, 2 and 4.
         for (int i = 0; i < count; i += 2)
         {
-            IndexPlaceholderScript ph = null;
-            ph = Instantiate(m_ThumbnailItemPrefab.gameObject).GetComponent<IndexPlaceholderScript>();
+            IndexPlaceholderScript ph = Instantiate(m_ThumbnailItemPrefab.gameObject).GetComponent<IndexPlaceholderScript>();
             // False keeps the clone's local layout instead of preserving its world position under
             // the new parent.
             ph.transform.SetParent(m_ThumbnailItemPrefab.transform.parent, false);

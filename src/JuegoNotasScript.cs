@@ -315,9 +315,7 @@ public class JuegoNotasScript : MonoBehaviour {
 		// more than one slot with a single drop.
 		bool existeix = false;
 		foreach (GameObject item in contenedores) {
-			Vector2 local;
-			local = arrastrable.transform.position;
-			if (item.GetComponent<PlaceholderJuegoNotasScript> ().letsArrastrable && IsPointInRT (local, item)) {
+			if (item.GetComponent<PlaceholderJuegoNotasScript> ().letsArrastrable && IsPointInRT (arrastrable.transform.position, item)) {
 				item.GetComponent<PlaceholderJuegoNotasScript> ().imgletra.sprite = arrastrable.GetComponent<ArrastrableJuegoNotasSript> ().letra.sprite;
 				item.GetComponent<PlaceholderJuegoNotasScript> ().letraArrastrada = arrastrable.GetComponent<ArrastrableJuegoNotasSript> ().nota;
 				existeix = true;

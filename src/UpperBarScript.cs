@@ -27,7 +27,7 @@ public class UpperBarScript : MonoBehaviour {
 	void Start () {
 		// ActiveUserAge is 1-based, so infos needs at least one sprite per age level or this
 		// indexes out of range.
-		info.sprite = infos[(int)GameState.Instance.ActiveUserAge-1];
+		info.sprite = infos[GameState.Instance.ActiveUserAge-1];
 
 		// Ages outside 1..6 leave colorFondo at its inspector color; ages 5 and 6 also hide the
 		// games button.
@@ -59,13 +59,12 @@ public class UpperBarScript : MonoBehaviour {
 		}
 
 		minis[0].color = colorFondo.color;
-		Color auxs = colorFondo.color;
-		m1.color = auxs;
-		m6.color = auxs;
-		m5.color = auxs;
-		m4.color = auxs;
-		m3.color = auxs;
-		m2.color = auxs;
+		m1.color = colorFondo.color;
+		m6.color = colorFondo.color;
+		m5.color = colorFondo.color;
+		m4.color = colorFondo.color;
+		m3.color = colorFondo.color;
+		m2.color = colorFondo.color;
 		// For ages above 4 the unit buttons at minis indices 11 to 14 are hidden, so those levels
 		// show fewer units.
 		if (GameState.Instance.ActiveUserAge > 4)
