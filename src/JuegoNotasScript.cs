@@ -331,12 +331,12 @@ public class JuegoNotasScript : MonoBehaviour {
 	/// Hit area is half the slot's width and height around its centre, stretched 100 units higher
 	/// on top.
 	/// </summary>
-	bool IsPointInRT(Vector2 point,GameObject aux)
+	bool IsPointInRT(Vector2 point,GameObject contenedor)
 	{
-		float leftLimit = aux.transform.position.x - (aux.GetComponent<RectTransform> ().rect.width/4);
-		float rightLimit = aux.transform.position.x + (aux.GetComponent<RectTransform> ().rect.width/4);
-		float topLimit = aux.transform.position.y + (aux.GetComponent<RectTransform> ().rect.height/4);
-		float bottomLimit = aux.transform.position.y - (aux.GetComponent<RectTransform> ().rect.height /4 );
+		float leftLimit = contenedor.transform.position.x - (contenedor.GetComponent<RectTransform> ().rect.width/4);
+		float rightLimit = contenedor.transform.position.x + (contenedor.GetComponent<RectTransform> ().rect.width/4);
+		float topLimit = contenedor.transform.position.y + (contenedor.GetComponent<RectTransform> ().rect.height/4);
+		float bottomLimit = contenedor.transform.position.y - (contenedor.GetComponent<RectTransform> ().rect.height /4 );
 		
 		if(point.x >= leftLimit && point.x <= rightLimit)
 		{

@@ -155,19 +155,19 @@ public class UpperBarScript : MonoBehaviour {
 	/// </summary>
 	public void touched(GameObject tocado)
 	{
-		IndexesScript i = new IndexesScript ();
+		IndexesScript indexes = new IndexesScript ();
 
 		if (tocado.GetComponentInChildren<Text>().text.Equals("P"))
 		{
 			GameState.Instance.ActiveUserUnit = 0;
-			GameState.Instance.CurrentPageBookSelected = i.getPageForUnit (GameState.Instance.ActiveUserUnit);
+			GameState.Instance.CurrentPageBookSelected = indexes.getPageForUnit (GameState.Instance.ActiveUserUnit);
 
 		}else
 		{
 			GameState.Instance.ActiveUserUnit = Int32.Parse(tocado.GetComponentInChildren<Text>().text.Replace(" ", string.Empty));
 			// Numbered units land two pages after the page getPageForUnit returns; unit "P" lands
 			// on that page itself.
-			GameState.Instance.CurrentPageBookSelected =  i.getPageForUnit (GameState.Instance.ActiveUserUnit) + 2;
+			GameState.Instance.CurrentPageBookSelected =  indexes.getPageForUnit (GameState.Instance.ActiveUserUnit) + 2;
 		}
 
 		parent.goToPage(GameState.Instance.CurrentPageBookSelected);
